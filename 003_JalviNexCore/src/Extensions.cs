@@ -11,6 +11,14 @@ namespace JalviNex.Core
     public static class Extensions
     {
         /// <summary>
+        /// Formats the string with the arguments in the current culture.
+        /// </summary>
+        public static String FormatWith(this String format, params Object[] args)
+        {
+            return String.Format(System.Globalization.CultureInfo.CurrentCulture, format, args);
+        }
+
+        /// <summary>
         /// Gets the block in the location.
         /// </summary>
         /// <param name="location">The location.</param>

@@ -1,6 +1,5 @@
 using JalviNex.Core;
 using JalviNex.Core.Utilities;
-using JalviNex.ScriptingEngines.CLike.Extensions;
 
 namespace JalviNex.ScriptingEngines.CLike
 {

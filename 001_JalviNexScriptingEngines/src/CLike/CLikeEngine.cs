@@ -1,7 +1,6 @@
 using JalviNex.Core;
 using JalviNex.Core.Scripting;
 using JalviNex.Core.Utilities;
-using JalviNex.ScriptingEngines.CLike.Extensions;
 using Irony.Ast;
 using Irony.Parsing;
 using MetroLog;

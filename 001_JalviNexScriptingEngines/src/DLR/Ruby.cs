@@ -31,6 +31,7 @@ namespace JalviNex.ScriptingEngines.DLR
             // Built-in functions are exposed to scripts through this single global object.
             Engine.Runtime.Globals.SetVariable("BuiltIns", BuiltIns);
             ConfigureLibraries();
+            AddStandardLibrary();
         }
 
         public override void Prepare()

@@ -108,7 +108,7 @@ namespace JalviNex.Core.Blocks
 
         /// <summary>
         /// The returned frame must belong to this function. Sealing it stops a second re-entry from
-        /// reading the result again.
+        /// reading the result again, and taking it off the call stack leaves the caller's frame on top.
         /// </summary>
         private LogicState ReturnFromCall(Function function, StackFrame frame)
         {
@@ -122,6 +122,7 @@ namespace JalviNex.Core.Blocks
             }
             
             frame.Seal();
+            Project.Runner.CallStack.Pop();
             return new LogicState(Location + new Point(0, 1), LogicAction.MoveNext);
         }
 

@@ -9,7 +9,7 @@ namespace JalviNex.Core.Scripting
 {
   public static class ScriptingHelpers
   {
-    public static object CallMethod( MethodInfo method, DynamicValue[] parameters )
+    public static object CallMethod( this MethodInfo method, DynamicValue[] parameters )
     {
       // A null argument list is treated as no arguments, so a parameterless method can be called
       // with null.

@@ -116,6 +116,16 @@ namespace JalviNex.Core.Utilities
                 }
                 else
                 {
+                    // The conversions below round, so a real number with a fraction, such as 2.5,
+                    // is not taken as an integer.
+                    TypeCode target = Type.GetTypeCode(type);
+                    if (target >= TypeCode.SByte && target <= TypeCode.UInt64 && (this.Value is Double || this.Value is Single || this.Value is Decimal) &&
+                        Math.Truncate(Convert.ToDouble(this.Value)) != Convert.ToDouble(this.Value))
+                    {
+                        result = null;
+                        return false;
+                    }
+
                     // Conversion order matters: the target's converter first, then the value's
                     // converter, then Convert.ChangeType, then the Boolean fallback.
                     TypeConverter converter = TypeDescriptor.GetConverter(type);
