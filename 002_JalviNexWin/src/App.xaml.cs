@@ -1,6 +1,5 @@
 using System;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using MetroLog;
 using FLib;
 

@@ -15,11 +15,10 @@ using MetroLog.Layouts;
 using MetroLog.Targets;
 using Ninject;
 using System.IO;
-using FLib.NET45;
 
 namespace JalviNex.Win
 {
-	public sealed class Bootstrapper : Bootstrapper<ShellViewModel>, IDisposable
+	public sealed class Bootstrapper : BootstrapperBase, IDisposable
 	{
 		private static readonly ILogger Logger;
 		private static readonly CaliburnLogger CaliburnLogger;
@@ -38,9 +37,19 @@ namespace JalviNex.Win
 
 			Logger = LogManagerFactory.DefaultLogManager.GetLogger("App.Bootstrapper");
 			Logger.Info("Logger initialized.");
+			CaliburnLogger = new CaliburnLogger(LogManagerFactory.DefaultLogManager.GetLogger("App.Caliburn"));
+			Caliburn.Micro.LogManager.GetLog = type => CaliburnLogger;
 		}
 
-		public Bootstrapper() : base(true) { }
+		public Bootstrapper() : base(true)
+		{
+			Initialize();
+		}
+
+		protected override void OnStartup(object sender, StartupEventArgs e)
+		{
+			DisplayRootViewFor<ShellViewModel>();
+		}
 
 		private IKernel Kernel;
 

@@ -6,7 +6,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using FLib.UI.Data.Converters;
 using JalviNex.Win.Infrastructure;
 using System.Threading.Tasks;
 

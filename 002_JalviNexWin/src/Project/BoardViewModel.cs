@@ -141,7 +141,7 @@ namespace JalviNex.Win.Project
             BoardSettingsDialog dlg = new BoardSettingsDialog(Display.MinSize, Display.BoardSize, Board.Name);
             DialogResult result = await DialogManager.Show(dlg);
 
-            if (result == DialogResult.OK)
+            if (result == DialogResult.Yes)
             {
                 Board.Name = dlg.BoardName;
                 Display.BoardSize = dlg.NewSize;

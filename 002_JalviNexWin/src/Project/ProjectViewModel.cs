@@ -220,7 +220,7 @@ namespace JalviNex.Win.Project
 
             var dialog = new InputDialog(Messages.BoardVM_BoardNameMessage, Messages.BoardVM_BoardNameLabel, Messages.BoardVM_BoardNameWatermark, false, "");
             var dialogResult = await DialogManager.Show(dialog);
-            if (dialogResult == DialogResult.OK)
+            if (dialogResult == DialogResult.Yes)
             {
                 Logger.Debug("Adding new board named {0}.", dialog.EnteredText);
                 var board = Project.AddBoard();
@@ -243,7 +243,7 @@ namespace JalviNex.Win.Project
 
             var dialog = new InputDialog(Messages.ProjectVM_ProjectNameMessage, Messages.ProjectVM_ProjectNameLabel, Messages.ProjectVM_ProjectNameWatermark, false, Project.Name);
             DialogResult dialogResult = await DialogManager.Show(dialog);
-            if (dialogResult == DialogResult.OK)
+            if (dialogResult == DialogResult.Yes)
                 Project.Name = dialog.EnteredText;
         }
 

@@ -47,7 +47,7 @@ namespace JalviNex.Win.Shell
 			this.MenuManager.AddMenu(this, MenuPlacement.Left, 0, "");
 		}
 
-		public void TryClose() { }
+		public void TryClose(bool? dialogResult = null) { }
 
 		/// <summary>
 		/// Caliburn.Micro waits for the callback; passing false keeps the window open.
@@ -120,7 +120,7 @@ namespace JalviNex.Win.Shell
 			// Choose runner and scripting engine
 			ProjectSettingsDialog? dlg = null;
 			var res = await this.DialogManager.Show(out dlg);
-			if (res != DialogResult.Ok)
+			if (res != DialogResult.Yes)
 				return;
 
 			IDisposable? dlgWait = WaitDialog.Wait(this.DialogManager);
@@ -225,19 +225,19 @@ namespace JalviNex.Win.Shell
 				return true;
 			Logger.Info("Project is not saved, asking user for action.");
 
-			var res = await this.DialogManager.Show(new AskMessageDialog(Messages.ShellVM_ProjectNotSaved, allowSave: true, allowAbort: true, allowAbandon: true));
+			var res = await this.DialogManager.Show(new AskMessageDialog(Messages.ShellVM_ProjectNotSaved, yesButton: true, noButton: true, cancelButton: true));
 			switch (res)
 			{
 			// Save may open a file dialog for a new project; cancelling that dialog returns false
 			// and blocks the close.
-			case DialogResult.Ok: // Save
+			case DialogResult.Yes: // Save
 				return this.SaveProject();
 
 			case DialogResult.Cancel: // Abort
 				Logger.Info("Aborted.");
 				return false;
 
-			// Any result other than Ok or Cancel counts as abandoning the changes.
+			// Any result other than Yes or Cancel counts as abandoning the changes.
 			default: // Abandon
 				Logger.Info("User decided to abandon changes.");
 				return true;

@@ -11,6 +11,7 @@ using FLib.UI.Data.Validators;
 using MahApps.Metro.Controls;
 using JalviNex.Win.Localization;
 using JalviNex.Win.Infrastructure;
+using JalviNex.Win.Utilities;
 
 namespace JalviNex.Win.Dialogs.Configs
 {

@@ -1,7 +1,7 @@
 /*
  * Opens a settings dialog for a block only when a config is registered for its exact runtime type.
  * The config is resolved from the container by a name built from the type, filled from the block
- * and shown. The result is written back to the block only if the dialog returns Ok.
+ * and shown. The result is written back to the block only if the dialog returns Yes.
  */
 using System.Threading.Tasks;
 using JalviNex.Core;
@@ -37,7 +37,7 @@ namespace JalviNex.Win.Infrastructure.Factories
       var config = ResolutionRoot.Get<IBlockConfig>(Identifiers.GetBlockConfigIdFor(block.GetType()));
       config.Prepare(block);
 
-      if ((await DialogManager.Show(config)) == DialogResult.Ok)
+      if ((await DialogManager.Show(config)) == DialogResult.Yes)
       {
         // The using scope makes sure the history's EditProperties object is disposed even if Save
         // throws.
