@@ -116,11 +116,11 @@ namespace JalviNex.Tests
         public void StartingNeedsExactlyOneStart()
         {
             var project = App.NewProject();
-            Error(project);
+            Assert.Contains("no Start", Error(project).Message);
             project.Put<Start>(0, 0);
             project.AddBoard().Name = "Other";
             project.Boards[1][new Point(3, 3)] = project.BlockFactory.CreateBlock<Start>();
-            Error(project);
+            Assert.Contains("more than one", Error(project).Message);
         }
 
         [Fact]
@@ -128,19 +128,19 @@ namespace JalviNex.Tests
         {
             var project = App.NewProject();
             project.Put<Start>(0, 0);
-            Error(project, new Point(0, 1));
+            Assert.Contains("empty", Error(project, new Point(0, 1)).Message);
 
             project.Put<Horizontal>(0, 1);
-            Error(project, new Point(0, 1));
+            Assert.Contains("cannot be entered", Error(project, new Point(0, 1)).Message);
 
             project.Put<TopLeftTurn>(0, 1);
-            Error(project, new Point(0, 1));
+            Assert.Contains("off the board", Error(project, new Point(0, 1)).Message);
 
             project.Put<Script>(0, 1, b => b.Code = "y = undefined + 1");
             Assert.Contains("undefined", Error(project, new Point(0, 1)).Message);
 
             project.Put<FunctionReturn>(0, 1, b => b.ReturnExpression = "1");
-            Error(project, new Point(0, 1));
+            Assert.Contains("inside a function", Error(project, new Point(0, 1)).Message);
         }
 
         [Fact]
@@ -153,7 +153,7 @@ namespace JalviNex.Tests
             Assert.Contains("'f'", Error(project, new Point(5, 0)).Message);
 
             project.Put<FunctionDefinition>(5, 0, b => b.Name = "2f");
-            Error(project, new Point(5, 0));
+            Assert.Contains("not a valid function name", Error(project, new Point(5, 0)).Message);
         }
 
         [Fact]
@@ -162,7 +162,7 @@ namespace JalviNex.Tests
             var project = App.NewProject();
             project.Put<Start>(0, 0);
             project.Put<FunctionDefinition>(0, 1, b => b.Name = "f");
-            Error(project, new Point(0, 1));
+            Assert.Contains("entered by a call", Error(project, new Point(0, 1)).Message);
         }
     }
 }
