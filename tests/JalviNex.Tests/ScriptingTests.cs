@@ -26,7 +26,10 @@ namespace JalviNex.Tests
                 "arr[0] = arr[2] + 1",
                 "len = ArrayLength(arr)",
                 "text = ArrayToString(arr) . ' ' . StringLength(s)",
-                "m = Max(Sqrt(16), Abs(-3)) + Floor(PI)"));
+                "m = Max(Sqrt(16), Abs(-3)) + Floor(PI)",
+                "t = true",
+                "f = !FALSE",
+                "i = ToInteger(7 / 2) . ToInteger(2.5)"));
             project.Put<Finish>(0, 2);
 
             Assert.Null(project.RunToEnd());
@@ -36,6 +39,9 @@ namespace JalviNex.Tests
             Assert.Equal(3, project.Value("len"));
             Assert.Equal("[8, 2, 7] 3", project.Value("text"));
             Assert.Equal(7.0, project.Value("m"));
+            Assert.Equal(true, project.Value("t"));
+            Assert.Equal(true, project.Value("f"));
+            Assert.Equal("42", project.Value("i"));
         }
 
         [Theory]
@@ -155,12 +161,16 @@ namespace JalviNex.Tests
             project.Put<Script>(1, 1, b => b.Code = "x = (2 + 3) * 2 - 7 / 2\ny = 'ab' + 'c'; n = BuiltIns.StringLength(y) + BuiltIns.Floor(PI)");
             project.Put<Condition>(1, 2, b => b.Expression = "x > 6 == true");
             project.Put<BottomRightTurn>(0, 2);
-            project.Put<Finish>(0, 3);
+            project.Put<FunctionCall>(0, 3, b => { b.Name = "dbl"; b.Parameters = new[] { "21" }; b.ReturnVariable = "d"; });
+            project.Put<Finish>(0, 4);
+            project.Put<FunctionDefinition>(3, 0, b => { b.Name = "dbl"; b.Parameters = new[] { "n" }; });
+            project.Put<FunctionReturn>(3, 1, b => b.ReturnExpression = "n * 2");
 
             Assert.Null(project.RunToEnd());
             Assert.Equal(7, project.Value("x"));
             Assert.Equal("abc", project.Value("y"));
             Assert.Equal(6.0, project.Value("n"));
+            Assert.Equal(42, project.Value("d"));
         }
     }
 }

@@ -69,7 +69,7 @@ namespace JalviNex.ScriptingEngines.CLike
             // 3. BNF rules.
             expr.Rule = term | binExpr | unExpr | funcCall | assignmentStmt | unCond | binCond | compExpr | arrCreation | arrAppend | arrSetItem;
             // Array access is a term, so "a[1] + 2" and "-a[1]" parse without extra parentheses.
-            term.Rule = parExpr | number | identifier | stringLiteral | arrAccess;
+            term.Rule = parExpr | number | boolean | identifier | stringLiteral | arrAccess;
             parExpr.Rule = "(" + expr + ")";
 
             binExpr.Rule = expr + binOp + expr;
@@ -99,7 +99,6 @@ namespace JalviNex.ScriptingEngines.CLike
             binCondOp.Rule = ToTerm("&&") | "||";
             compOp.Rule = ToTerm("==") | "!=" | "<" | "<=" | ">" | ">=";
 
-            // This rule is not reachable from "expr", so "true" and "false" parse as identifiers.
             boolean.Rule = ToTerm("true") | "false";
 
             assignmentStmt.Rule = identifier + "=" + expr;

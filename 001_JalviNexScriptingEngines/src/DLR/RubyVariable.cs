@@ -27,8 +27,9 @@ namespace JalviNex.ScriptingEngines.DLR
             }
             set
             {
-                // Writing sets the variable in the captured scope only, not in the globals.
-                Scope.SetVariable(Name, value);
+                // Writing sets the plain value, not its wrapper, in the captured scope only, not in the
+                // globals.
+                Scope.SetVariable(Name, value?.Value);
             }
         }
     }

@@ -149,7 +149,9 @@ namespace JalviNex.Core.Scripting
     public static long ToInteger( DynamicValue value )
     {
       Validate.All( () => value, v => v.NotNull() );
-      return value.GetAs<long>();
+      long result;
+      // A real with a fraction is no integer, but converting it rounds as Convert does.
+      return value.TryGetAs<long>( out result ) ? result : Convert.ToInt64( value.GetAs<double>() );
     }
   }
 }
