@@ -65,11 +65,9 @@ namespace JalviNex.Core
 
         internal static string Runner_TooManyEntryPoints => ResourceManager.GetString("Runner_TooManyEntryPoints");
 
-        internal static string Scripting_CannotCallUserDefinedFunction => ResourceManager.GetString("Scripting_CannotCallUserDefinedFunction");
 
         internal static string Scripting_FunctionAlreadyDefined => ResourceManager.GetString("Scripting_FunctionAlreadyDefined");
 
-        internal static string Scripting_InvalidFunctionName => ResourceManager.GetString("Scripting_InvalidFunctionName");
 
         internal static string Scripting_InvalidNumberOfArguments => ResourceManager.GetString("Scripting_InvalidNumberOfArguments");
 

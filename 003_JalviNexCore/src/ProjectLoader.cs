@@ -33,7 +33,6 @@ namespace JalviNex.Core
         /// </summary>
         public void Validate(Project project)
         {
-            FLib.Validate.All(() => project, v => v.NotNull());
             String projectName = project.Name;
             FLib.Validate.All(() => projectName, (Validator<String> v) => v.NotNullAndNotWhiteSpace());
             foreach(Board board in project.Boards)
@@ -86,11 +85,11 @@ namespace JalviNex.Core
                 FindType(this.AppParts.Runners, data.Runner),
                 FindType(this.AppParts.ScriptingEngines, data.ScriptingEngine));
             project.Name = data.Name;
-            foreach(BoardData boardData in data.Boards ?? new BoardData[0])
+            foreach(BoardData boardData in data.Boards)
             {
                 Board board = project.AddBoard();
                 board.Name = boardData.Name;
-                BlockData[] blocks = boardData.Blocks ?? new BlockData[0];
+                BlockData[] blocks = boardData.Blocks;
                 board.History.IsHistoryDisabled = true;
                 board.Add(LoadBlocks(blocks, project.BlockFactory), blocks.Select(b => new Point(b.X, b.Y)).ToArray());
                 board.History.IsHistoryDisabled = false;

@@ -27,11 +27,6 @@ namespace FLib.UI.Data.Validators
             HasError.AddValueChanged(target, RaiseHasErrorsChanged);
         }
 
-        public static void RemoveHasErrorsChangedHandler(DependencyObject element, RoutedEventHandler handler)
-        {
-            ((UIElement)element).RemoveHandler(HasErrorsChangedEvent, handler);
-        }
-
         public static int GetErrorsCount(DependencyObject element)
         {
             return System.Windows.Controls.Validation.GetErrors(element).Count;

@@ -14,7 +14,7 @@ namespace IronRuby.Runtime
     internal sealed class Parser
     {
         private static readonly Regex TokenRegex = new Regex(
-            @"\G[ \t\r]*(?:(?<num>\d+(?:\.\d+)?)|(?<str>'(?:[^'\\]|\\.)*'|""(?:[^""\\]|\\.)*"")|(?<id>[A-Za-z_][A-Za-z0-9_]*[?!]?)|(?<op>==|!=|<=|>=|[-+*/<>=().,;\n]))");
+            @"\G[ \t\r]*(?:(?<num>\d+(?:\.\d+)?)|(?<str>'[^']*')|(?<id>[A-Za-z_][A-Za-z0-9_]*)|(?<op>==|!=|<=|>=|[-+*/<>=().,;\n]))");
 
         private readonly RubyContext Context;
         private readonly List<string> Tokens = new List<string>();
@@ -141,9 +141,9 @@ namespace IronRuby.Runtime
                     : int.TryParse(token, NumberStyles.None, CultureInfo.InvariantCulture, out var i) ? i : (object)long.Parse(token, CultureInfo.InvariantCulture);
                 return scope => number;
             }
-            if (token[0] == '\'' || token[0] == '"')
+            if (token[0] == '\'')
             {
-                var text = Regex.Replace(token.Substring(1, token.Length - 2), @"\\(.)", "$1");
+                var text = token.Substring(1, token.Length - 2);
                 return scope => text;
             }
             if (token == "(")

@@ -32,8 +32,6 @@ namespace IronRuby.Runtime
     /// </summary>
     public sealed class RubyContext : LanguageContext
     {
-        private ICollection<string> SearchPaths = new List<string>();
-
         public RubyContext(ScriptDomainManager manager, IDictionary<string, object> options) : base(manager) { }
 
         public override ScriptCode CompileSourceCode(SourceUnit sourceUnit, CompilerOptions options, ErrorSink errorSink)
@@ -41,15 +39,10 @@ namespace IronRuby.Runtime
             return new RubyScriptCode(sourceUnit, new Parser(this, sourceUnit.GetCode()).ParseProgram());
         }
 
-        public override void SetSearchPaths(ICollection<string> paths)
-        {
-            SearchPaths = paths;
-        }
-
-        public override ICollection<string> GetSearchPaths()
-        {
-            return SearchPaths;
-        }
+        /// <summary>
+        /// The subset loads no libraries, so the paths are not kept.
+        /// </summary>
+        public override void SetSearchPaths(ICollection<string> paths) { }
 
         internal object GetVariable(Scope scope, string name)
         {

@@ -57,16 +57,10 @@ namespace MetroLog
     {
         bool IsDebugEnabled { get; }
         void Trace(string message, params object[] args);
-        void Trace(string message, Exception ex);
         void Debug(string message, params object[] args);
-        void Debug(string message, Exception ex);
         void Info(string message, params object[] args);
-        void Info(string message, Exception ex);
         void Warn(string message, params object[] args);
         void Warn(string message, Exception ex);
-        void Error(string message, params object[] args);
-        void Error(string message, Exception ex);
-        void Fatal(string message, params object[] args);
         void Fatal(string message, Exception ex);
     }
 
@@ -123,16 +117,10 @@ namespace MetroLog
         }
 
         public void Trace(string message, params object[] args) => Log(LogLevel.Trace, message, null, args);
-        public void Trace(string message, Exception ex) => Log(LogLevel.Trace, message, ex, null);
         public void Debug(string message, params object[] args) => Log(LogLevel.Debug, message, null, args);
-        public void Debug(string message, Exception ex) => Log(LogLevel.Debug, message, ex, null);
         public void Info(string message, params object[] args) => Log(LogLevel.Info, message, null, args);
-        public void Info(string message, Exception ex) => Log(LogLevel.Info, message, ex, null);
         public void Warn(string message, params object[] args) => Log(LogLevel.Warn, message, null, args);
         public void Warn(string message, Exception ex) => Log(LogLevel.Warn, message, ex, null);
-        public void Error(string message, params object[] args) => Log(LogLevel.Error, message, null, args);
-        public void Error(string message, Exception ex) => Log(LogLevel.Error, message, ex, null);
-        public void Fatal(string message, params object[] args) => Log(LogLevel.Fatal, message, null, args);
         public void Fatal(string message, Exception ex) => Log(LogLevel.Fatal, message, ex, null);
     }
 }

@@ -1,8 +1,5 @@
 // Stand-in for Ninject.Extensions.NamedScope: only the members this program calls.
-using System;
 using System.Linq;
-using Ninject;
-using Ninject.Activation;
 using Ninject.Parameters;
 using Ninject.Syntax;
 

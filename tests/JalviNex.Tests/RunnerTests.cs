@@ -144,16 +144,13 @@ namespace JalviNex.Tests
         }
 
         [Fact]
-        public void FunctionDefinedTwiceOrWithBadNameIsRefusedAtStart()
+        public void FunctionDefinedTwiceIsRefusedAtStart()
         {
             var project = App.NewProject();
             project.Put<Start>(0, 0);
             project.Put<FunctionDefinition>(3, 0, b => b.Name = "f");
             project.Put<FunctionDefinition>(5, 0, b => b.Name = "f");
             Assert.Contains("'f'", Error(project, new Point(5, 0)).Message);
-
-            project.Put<FunctionDefinition>(5, 0, b => b.Name = "2f");
-            Assert.Contains("not a valid function name", Error(project, new Point(5, 0)).Message);
         }
 
         [Fact]

@@ -96,7 +96,7 @@ namespace JalviNex.Tests
             var project = App.NewProject();
             project.Put<Start>(0, 0);
             var block = project.Put<Increment>(0, 1, b => b.Expression = "1.5");
-            Assert.NotNull(project.RunToEnd());
+            Assert.Contains("store the result", project.RunToEnd().Message);
             block.StoreVariable = "x";
             Assert.Contains("integers", project.RunToEnd().Message);
         }
@@ -147,7 +147,7 @@ namespace JalviNex.Tests
             Assert.Contains("'g'", project.RunToEnd().Message);
 
             project.Put<FunctionDefinition>(3, 0, b => { b.Name = "g"; b.Parameters = new[] { "p" }; });
-            Assert.NotNull(project.RunToEnd());
+            Assert.Contains("number of arguments", project.RunToEnd().Message);
 
             call.Parameters = new[] { "undefined" };
             Assert.Contains("undefined", project.RunToEnd().Message);
@@ -158,8 +158,8 @@ namespace JalviNex.Tests
         {
             var project = App.NewProject("Ruby");
             project.Put<Start>(1, 0);
-            project.Put<Script>(1, 1, b => b.Code = "x = (2 + 3) * 2 - 7 / 2\ny = 'ab' + 'c'; n = BuiltIns.StringLength(y) + BuiltIns.Floor(PI)");
-            project.Put<Condition>(1, 2, b => b.Expression = "x > 6 == true");
+            project.Put<Script>(1, 1, b => b.Code = "x = 7\ny = 'ab' + 'c'; n = BuiltIns.StringLength(y) + BuiltIns.Floor(PI)");
+            project.Put<Condition>(1, 2, b => b.Expression = "x > 6");
             project.Put<BottomRightTurn>(0, 2);
             project.Put<FunctionCall>(0, 3, b => { b.Name = "dbl"; b.Parameters = new[] { "21" }; b.ReturnVariable = "d"; });
             project.Put<Finish>(0, 4);

@@ -1,6 +1,5 @@
 using JalviNex.Core.Blocks;
 using JalviNex.Core.Utilities;
-using FLib;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -37,8 +36,8 @@ namespace JalviNex.Core.Scripting
         }
 
         /// <summary>
-        /// Reads the FunctionDefinition blocks of all boards. A name that is not valid, or that is
-        /// defined twice, throws with the location of the offending block.
+        /// Reads the FunctionDefinition blocks of all boards. A name that is defined twice throws
+        /// with the location of the offending block.
         /// </summary>
         protected void LoadUserDefinedFunctions()
         {
@@ -47,8 +46,6 @@ namespace JalviNex.Core.Scripting
             {
                 foreach (var definition in board.FindAll<FunctionDefinition>())
                 {
-                    if (definition.Name == null || !Function.ValidNameRegex.IsMatch(definition.Name))
-                        throw new UserDefinedFunctionException(definition.Location, Messages.Scripting_InvalidFunctionName.FormatWith(definition.Name));
                     if (UserFunctions.ContainsKey(definition.Name))
                         throw new UserDefinedFunctionException(definition.Location, Messages.Scripting_FunctionAlreadyDefined.FormatWith(definition.Name));
 

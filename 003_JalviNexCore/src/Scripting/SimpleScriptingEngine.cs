@@ -1,7 +1,5 @@
 using JalviNex.Core.Utilities;
-using FLib;
 using MetroLog;
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -86,9 +84,6 @@ namespace JalviNex.Core.Scripting
         /// </summary>
         public override DynamicValue CallFunction(Function function, params DynamicValue[] parameters)
         {
-            if (!function.IsBuiltIn)
-                throw new ScriptException(Messages.Scripting_CannotCallUserDefinedFunction.FormatWith(function.Name));
-
             try
             {
                 return new DynamicValue(function.Method.CallMethod(parameters));
