@@ -53,8 +53,12 @@ namespace JalviNex.Win.Project
             IsChanged = true;
         }
 
+        /// <summary>
+        /// Any change to the history, a property edit or its undo and redo included, is a change.
+        /// </summary>
         private void OnHistoryChanged(object sender, PropertyChangedEventArgs e)
         {
+            IsChanged = true;
             PropertyChanged.Raise(this, (_) => _.CanUndo);
             PropertyChanged.Raise(this, (_) => _.CanRedo);
         }

@@ -99,19 +99,19 @@ namespace JalviNex.Win.Shell
 			else
 			{
 				Logger.Info("Project '{0}' opened.", project.Name);
-				// ChangeActiveProject is not awaited, so the path is set before the user answers
-				// the unsaved-changes prompt.
-				this.ChangeActiveProject(project);
-				this.ActiveProjectPath = dialog.FileName;
 			}
 
-			// The wait dialog is closed before any error message is shown, so the two dialogs
-			// never overlap.
+			// The wait dialog is closed before any error message or unsaved-changes prompt is
+			// shown, so the two dialogs never overlap.
 			dlgWait.Close();
 			await closeDlgTask;
 
 			if (message != null)
 				await this.DialogManager.Show(new MessageDialog(message));
+			// The path changes only once the current project is closed, so saving it on the way
+			// writes to its own file.
+			else if (await this.ChangeActiveProject(project!))
+				this.ActiveProjectPath = dialog.FileName;
 		}
 
 		public async void CreateNewProject()
@@ -123,38 +123,41 @@ namespace JalviNex.Win.Shell
 			if (res != DialogResult.Yes)
 				return;
 
-			IDisposable? dlgWait = WaitDialog.Wait(this.DialogManager);
+			var dlgWait = new WaitDialog();
+			var closeDlgTask = this.DialogManager.Show(dlgWait);
+			JalviNex.Core.Project project;
 			try
 			{
 				Logger.Info("Creating project '{0}'; runner: {1}; engine: {2}.",
 					dlg.Name, dlg.Runner.FullName, dlg.ScriptingEngine.FullName);
-				var project = await Task.Run(() => ProjectFactory.CreateProject(dlg.Runner!, dlg.ScriptingEngine!));
+				project = await Task.Run(() => ProjectFactory.CreateProject(dlg.Runner!, dlg.ScriptingEngine!));
 				project.Name = dlg.ProjectName;
-				this.ChangeActiveProject(project);
-				// A null path makes SaveProject fall through to SaveProjectAs, because
-				// String.IsNullOrEmpty treats null and empty alike.
-				this.ActiveProjectPath = null!;
 			}
 			finally
 			{
-				if (dlgWait != null)
-					dlgWait.Dispose();
+				// Gone before the unsaved-changes prompt is shown.
+				dlgWait.Close();
+				await closeDlgTask;
 			}
+			if (await this.ChangeActiveProject(project))
+				// A null path makes SaveProject fall through to SaveProjectAs, because
+				// String.IsNullOrEmpty treats null and empty alike.
+				this.ActiveProjectPath = null!;
 		}
 
 		/// <summary>
-		/// Runs as async void, so callers continue before the close prompt is answered; the project
-		/// is swapped only when TryCloseCurrentProject returns true, otherwise the new project is
-		/// dropped.
+		/// The project is swapped only when TryCloseCurrentProject returns true, otherwise the new
+		/// project is dropped and false is returned.
 		/// </summary>
-		private async void ChangeActiveProject(JalviNex.Core.Project project)
+		private async Task<bool> ChangeActiveProject(JalviNex.Core.Project project)
 		{
 			if (!await TryCloseCurrentProject())
-				return;
+				return false;
 			ActiveProjectVM = VMFactory.CreateProject(project);
 			ActiveProject = project;
 			this.PropertyChanged.Raise(this, _ => _.ActiveProjectVM);
 			this.PropertyChanged.Raise(this, _ => _.CanSaveProjectAs);
+			return true;
 		}
 
 		/// <summary>
