@@ -1,5 +1,6 @@
 // Stand-in for IronRuby's parser: turns the Ruby subset into functions of the scope they run in.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Globalization;
@@ -15,6 +16,12 @@ namespace IronRuby.Runtime
     {
         private static readonly Regex TokenRegex = new Regex(
             @"\G[ \t\r]*(?:(?<num>\d+(?:\.\d+)?)|(?<str>'[^']*')|(?<id>[A-Za-z_][A-Za-z0-9_]*)|(?<op>==|!=|<=|>=|[-+*/<>=().,;\n]))");
+
+        /// <summary>
+        /// One binder for each method name and argument count, shared by every call site, as a
+        /// DLR language shares its binders, so a rule bound at one call serves the later ones.
+        /// </summary>
+        private static readonly ConcurrentDictionary<string, InvokeMember> Binders = new ConcurrentDictionary<string, InvokeMember>();
 
         private readonly RubyContext Context;
         private readonly List<string> Tokens = new List<string>();
@@ -164,8 +171,8 @@ namespace IronRuby.Runtime
         }
 
         /// <summary>
-        /// Receiver.Name(args) goes through the DLR's InvokeMember binding of the receiver, a new
-        /// binder each call so no rule of an earlier call is reused.
+        /// Receiver.Name(args) goes through the DLR's InvokeMember binding of the receiver, with the
+        /// shared binder of that name and argument count.
         /// </summary>
         private Func<Scope, object> ParsePostfix(Func<Scope, object> receiver)
         {
@@ -188,7 +195,7 @@ namespace IronRuby.Runtime
                 receiver = scope =>
                 {
                     var values = new[] { target(scope) }.Concat(args.Select(a => a(scope))).Select(v => Expression.Constant(v, typeof(object)));
-                    var binder = new InvokeMember(name, new CallInfo(args.Count));
+                    var binder = Binders.GetOrAdd(name + "/" + args.Count, _ => new InvokeMember(name, new CallInfo(args.Count)));
                     return Expression.Lambda<Func<object>>(Expression.Dynamic(binder, typeof(object), values)).Compile()();
                 };
             }
@@ -203,7 +210,8 @@ namespace IronRuby.Runtime
             {
                 return errorSuggestion ?? new DynamicMetaObject(
                     Expression.Throw(Expression.Constant(new MissingMethodException("undefined method '" + Name + "'")), typeof(object)),
-                    BindingRestrictions.GetExpressionRestriction(Expression.Constant(true)));
+                    target.Value == null ? BindingRestrictions.GetInstanceRestriction(target.Expression, null)
+                        : BindingRestrictions.GetTypeRestriction(target.Expression, target.LimitType));
             }
 
             public override DynamicMetaObject FallbackInvoke(DynamicMetaObject target, DynamicMetaObject[] args, DynamicMetaObject errorSuggestion)

@@ -53,7 +53,11 @@ namespace JalviNex.Tests
             Assert.Equal(new Point(2, 5), project.Runner.PreviousLocation.Position);
 
             var runner = new ParallelRunner(project.Runner);
+            var changed = new List<string>();
+            runner.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
             Assert.Null(await runner.Start());
+            Assert.Contains("State", changed);
+            Assert.Contains("CurrentLocation", changed);
             Assert.Null(await runner.Run());
             Assert.Equal(RunnerState.Stopped, runner.State);
             Assert.False(runner.IsRunning);

@@ -26,7 +26,8 @@ namespace JalviNex.Tests
                 "arr[0] = arr[2] + 1",
                 "len = ArrayLength(arr)",
                 "text = ArrayToString(arr) . ' ' . StringLength(s)",
-                "m = Max(Sqrt(16), Abs(-3)) + Floor(PI)",
+                "m = Max(Sqrt(16), Abs(-3)) + Floor(PI) + Log(E)",
+                "g = !(len > 5 && arr[5]) && (len < 5 || arr[5])",
                 "t = true",
                 "f = !FALSE",
                 "i = ToInteger(7 / 2) . ToInteger(2.5)"));
@@ -38,7 +39,8 @@ namespace JalviNex.Tests
             Assert.Equal(true, project.Value("c"));
             Assert.Equal(3, project.Value("len"));
             Assert.Equal("[8, 2, 7] 3", project.Value("text"));
-            Assert.Equal(7.0, project.Value("m"));
+            Assert.Equal(8.0, project.Value("m"));
+            Assert.Equal(true, project.Value("g"));
             Assert.Equal(true, project.Value("t"));
             Assert.Equal(true, project.Value("f"));
             Assert.Equal("42", project.Value("i"));
@@ -158,7 +160,7 @@ namespace JalviNex.Tests
         {
             var project = App.NewProject("Ruby");
             project.Put<Start>(1, 0);
-            project.Put<Script>(1, 1, b => b.Code = "x = 7\ny = 'ab' + 'c'; n = BuiltIns.StringLength(y) + BuiltIns.Floor(PI)");
+            project.Put<Script>(1, 1, b => b.Code = "x = 7\ny = 'ab' + 'c'; n = BuiltIns.StringLength(y) + BuiltIns.Floor(PI); m = BuiltIns.StringLength('abcde')");
             project.Put<Condition>(1, 2, b => b.Expression = "x > 6");
             project.Put<BottomRightTurn>(0, 2);
             project.Put<FunctionCall>(0, 3, b => { b.Name = "dbl"; b.Parameters = new[] { "21" }; b.ReturnVariable = "d"; });
@@ -170,6 +172,7 @@ namespace JalviNex.Tests
             Assert.Equal(7, project.Value("x"));
             Assert.Equal("abc", project.Value("y"));
             Assert.Equal(6.0, project.Value("n"));
+            Assert.Equal(5, project.Value("m"));
             Assert.Equal(42, project.Value("d"));
         }
     }

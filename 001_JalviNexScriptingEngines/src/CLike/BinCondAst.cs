@@ -26,17 +26,17 @@ namespace JalviNex.ScriptingEngines.CLike
 
         /// <summary>
         /// Evaluates operands of this binary conditional expression and returns the result of the expression.
+        /// The right operand is evaluated only when the left one does not decide the result.
         /// </summary>
         /// <returns></returns>
         public DynamicValue Evaluate()
         {
             bool arg1 = this.Arg1.Evaluate().GetAs<bool>();
-            bool arg2 = this.Arg2.Evaluate().GetAs<bool>();
 
             switch (this.Op)
             {
-                case "&&": return new DynamicValue(arg1 ? arg2 : false);
-                case "||": return new DynamicValue(arg1 ? true : arg2);
+                case "&&": return new DynamicValue(arg1 ? this.Arg2.Evaluate().GetAs<bool>() : false);
+                case "||": return new DynamicValue(arg1 ? true : this.Arg2.Evaluate().GetAs<bool>());
                 default:   return new DynamicValue(false);
             }
         }

@@ -46,6 +46,7 @@ namespace JalviNex.ScriptingEngines.DLR
         private sealed class BuiltInCallerMetaObject : DynamicMetaObject
         {
             private static readonly MethodInfo CallMethod = typeof(BuiltInsCollection).GetMethod("CallBuiltIn", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod);
+            private static readonly ConstructorInfo DynamicValueConstructor = typeof(DynamicValue).GetConstructor(new[] { typeof(object) });
 
             
             public BuiltInCallerMetaObject(Expression parameter, BuiltInsCollection builtIns): base(parameter, BindingRestrictions.Empty, builtIns)
@@ -57,7 +58,7 @@ namespace JalviNex.ScriptingEngines.DLR
             {
                 Expression[] callArgs = new Expression[] { 
                         Expression.Constant(binder.Name), 
-                        Expression.Constant(args.Select(a => new DynamicValue(a.Value)).ToArray())
+                        Expression.NewArrayInit(typeof(DynamicValue), args.Select(a => Expression.New(DynamicValueConstructor, Expression.Convert(a.Expression, typeof(object)))))
                     };
 
                 return new DynamicMetaObject(

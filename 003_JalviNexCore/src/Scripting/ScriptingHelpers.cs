@@ -89,14 +89,14 @@ namespace JalviNex.Core.Scripting
       engine.AddConstant( "PI", Math.PI );
       engine.AddConstant( "E", Math.E );
       
-      // Only overloads taking all doubles are kept; when a name still has several, the last one
-      // reflection returns wins.
+      // Only overloads taking all doubles are kept; when a name still has several, the one with
+      // the fewest parameters wins, so Log takes one argument.
       typeof( Math ).GetMethods()
         .Where( m => m.IsStatic && m.IsPublic && m.GetParameters().All( p => p.ParameterType == typeof( double ) ) )
         .GroupBy( m => m.Name )
-        .Select( g => g.Last() )
+        .Select( g => g.OrderBy( m => m.GetParameters().Length ).First() )
         .ForEach( m => engine.AddBuiltInFunction( m ) );
-      // Two-argument overloads are excluded above, so they are registered under separate names.
+      // The two-argument overloads left out above are registered under separate names.
       engine.AddBuiltInFunction( typeof( Math ).GetMethod( "Log", new Type[]{ typeof( double ), typeof( double ) } ), "LogBase" );
       engine.AddBuiltInFunction( typeof( Math ).GetMethod( "Round", new Type[]{ typeof( double ), typeof( int ) } ), "RoundDigits" );
     }

@@ -121,6 +121,7 @@ namespace JalviNex.Core.Utilities
             // State is set to Running at once so the UI shows it before the background loop
             // starts; Sync later replaces it with the runner's real state.
             this.State = RunnerState.Running;
+            this.PropertyChanged.Raise(this, "State");
             this.IsRunning = true;
             StepError error = await Task.Run(() =>
             {
@@ -176,6 +177,9 @@ namespace JalviNex.Core.Utilities
             // means the location at the previous sync, not the runner's own previous location.
             this.PreviousLocation = this.CurrentLocation;
             this.CurrentLocation = Runner.CurrentLocation;
+            this.PropertyChanged.Raise(this, "State");
+            this.PropertyChanged.Raise(this, "PreviousLocation");
+            this.PropertyChanged.Raise(this, "CurrentLocation");
         }
     }
 }
