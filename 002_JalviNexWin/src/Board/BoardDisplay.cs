@@ -31,7 +31,7 @@ namespace JalviNex.Win.Board {
 		public Point MinSize {
 			// Cells that fill the viewport, rounded up, but never less than the occupied extent. A
 			// viewport of 410 with an EntrySize of 40 gives 11 columns.
-			get { return new Point(Math.Max((int)Math.Ceiling(ScrollViewer.ViewportWidth / EntrySize), RealBoardSize.X), Math.Max((int)Math.Ceiling(ScrollViewer.ViewportHeight / EntrySize), RealBoardSize.Y)); }
+			get { return new Point(Math.Max((int)Math.Ceiling(ScrollViewer.ViewportWidth / EntrySize), RealBoardSize.X + 1), Math.Max((int)Math.Ceiling(ScrollViewer.ViewportHeight / EntrySize), RealBoardSize.Y + 1)); }
 		}
 		public Point BoardSize {
 			get { return _BoardSize; }
@@ -175,7 +175,7 @@ namespace JalviNex.Win.Board {
 			for(int i = 0; i < e.Blocks.Length; ++i) {
 				// Blocks outside the loaded region are skipped; LoadBlocks creates them when that
 				// region comes into view.
-				if(e.Positions[i].X <= LastLoad.X && e.Positions[i].Y <= LastLoad.Y) {
+				if(e.Positions[i].X < LastLoad.X && e.Positions[i].Y < LastLoad.Y) {
 					AddBlock(e.Positions[i], e.Blocks[i]);
 				}
 			}
@@ -183,9 +183,8 @@ namespace JalviNex.Win.Board {
 		}
 		void OnBlockRemoved(object sender, BlockEventArgs e) {
 			foreach(var position in e.Positions) {
-				if(position.X <= LastLoad.X && position.Y <= LastLoad.Y) {
-					// Assumes that every removed position inside the loaded region has a displayed
-					// view.
+				if(position.X < LastLoad.X && position.Y < LastLoad.Y) {
+					// Every removed position inside the loaded region has a displayed view.
 					Container.Children.Remove((UIElement)DisplayedBlocks[position]);
 					DisplayedBlocks.Remove(position);
 
@@ -198,7 +197,7 @@ namespace JalviNex.Win.Board {
 				var newBlock = e.NewBlocks[i];
 				var oldBlock = e.OldBlocks[i];
 				var position = e.Positions[i];
-				if(position.X <= LastLoad.X && position.Y <= LastLoad.Y) {
+				if(position.X < LastLoad.X && position.Y < LastLoad.Y) {
 					if(oldBlock != null) {
 						// The old view is removed from the canvas; the dictionary entry is then
 						// overwritten by AddBlock.
@@ -245,7 +244,7 @@ namespace JalviNex.Win.Board {
 			// New rows are loaded across the columns that are already loaded; the next loop loads
 			// new columns across all rows, so no cell is visited twice.
 			for(int y = LastLoad.Y; y < newY; ++y) {
-				for(int x = 0; x <= LastLoad.X; ++x) {
+				for(int x = 0; x < LastLoad.X; ++x) {
 					var pos = new Point(x, y);
 					var block = Board[pos];
 					if(block != null) {
@@ -255,7 +254,7 @@ namespace JalviNex.Win.Board {
 			}
 
 			for(int x = LastLoad.X; x < newX; ++x) {
-				for(int y = 0; y <= Math.Max(LastLoad.Y, newY); ++y) {
+				for(int y = 0; y < Math.Max(LastLoad.Y, newY); ++y) {
 					var pos = new Point(x, y);
 					var block = Board[pos];
 					if(block != null) {
@@ -264,7 +263,8 @@ namespace JalviNex.Win.Board {
 				}
 			}
 
-			// LastLoad never shrinks, so views that have been created are kept.
+			// LastLoad counts the loaded columns and rows and never shrinks, so views that have
+			// been created are kept.
 			LastLoad = new Point(Math.Max(LastLoad.X, newX), Math.Max(LastLoad.Y, newY));
 		}
 		private void AddBlock(Point position, IBlock block) {

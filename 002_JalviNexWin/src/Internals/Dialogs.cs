@@ -27,7 +27,7 @@ namespace JalviNex.Win.Internals
       if (openDialog != null)
       {
         openDialog.Multiselect    = false;
-        openDialog.ReadOnlyChecked  = true;
+        openDialog.ReadOnlyChecked  = false;
         openDialog.ShowReadOnly     = true;
       }
 

@@ -52,14 +52,14 @@ namespace JalviNex.Win.Project
 			}
 		}
 		/// <summary>
-		/// The visible area in whole cells, rounded up, or the highest occupied index if that is
-		/// larger. A 250 px wide viewport with 50 px cells gives 5.
+		/// The visible area in whole cells, rounded up, or the occupied cells counted up to the
+		/// highest index if that is larger. A 250 px wide viewport with 50 px cells gives 5.
 		/// </summary>
 		public Point MinSize {
 			get {
 				return new Point(
-					Math.Max((int)Math.Ceiling(ScrollViewer.ViewportWidth / EntrySize), RealBoardSize.X),
-					Math.Max((int)Math.Ceiling(ScrollViewer.ViewportHeight / EntrySize), RealBoardSize.Y)
+					Math.Max((int)Math.Ceiling(ScrollViewer.ViewportWidth / EntrySize), RealBoardSize.X + 1),
+					Math.Max((int)Math.Ceiling(ScrollViewer.ViewportHeight / EntrySize), RealBoardSize.Y + 1)
 				);
 			}
 		}
@@ -209,7 +209,7 @@ namespace JalviNex.Win.Project
 			for (int i = 0; i < e.Blocks.Length; i++) {
 				// Blocks outside the loaded area are skipped here; LoadBlocks picks them up when
 				// the view reaches them.
-				if (e.Positions[i].X <= LastLoad.X && e.Positions[i].Y <= LastLoad.Y) {
+				if (e.Positions[i].X < LastLoad.X && e.Positions[i].Y < LastLoad.Y) {
 					AddBlock(e.Positions[i], e.Blocks[i]);
 				}
 			}
@@ -221,9 +221,8 @@ namespace JalviNex.Win.Project
 		private void OnBlockRemoved(object sender, BlockEventArgs e) {
 
 			foreach (var position in e.Positions) {
-				if (position.X <= LastLoad.X && position.Y <= LastLoad.Y) {
-					// Only loaded positions are looked up, and the indexer throws if no view was
-					// stored for one.
+				if (position.X < LastLoad.X && position.Y < LastLoad.Y) {
+					// Only loaded positions are looked up, and every block in them has a view.
 					Container.Children.Remove((FrameworkElement)DisplayedBlocks[position]);
 					DisplayedBlocks.Remove(position);
 
@@ -242,7 +241,7 @@ namespace JalviNex.Win.Project
 				var ob = e.OldBlocks[i];
 				var position = e.Positions[i];
 
-				if (position.X <= LastLoad.X && position.Y <= LastLoad.Y) {
+				if (position.X < LastLoad.X && position.Y < LastLoad.Y) {
 
 					if (ob != null) {
 						// The old view leaves the canvas here; AddBlock then overwrites its
@@ -291,7 +290,8 @@ namespace JalviNex.Win.Project
 		}
 
 		/// <summary>
-		/// LastLoad only grows, so requests inside the loaded area add nothing.
+		/// LastLoad counts the loaded columns and rows and only grows, so requests inside the
+		/// loaded area add nothing.
 		/// </summary>
 		private void LoadBlocks(int newX, int newY) {
 
@@ -299,7 +299,7 @@ namespace JalviNex.Win.Project
 			for (int row = LastLoad.Y; row < newY; row++) {
 				// New rows are filled only across columns already loaded; the column pass below
 				// covers the rest.
-				for (int column = 0; column <= LastLoad.X; column++) {
+				for (int column = 0; column < LastLoad.X; column++) {
 					var position = new Point(column, row);
 					var block = Board[position];
 					if (block != null) {
@@ -312,7 +312,7 @@ namespace JalviNex.Win.Project
 			for (int column = LastLoad.X; column < newX; column++) {
 				// New columns span every row, old and newly requested, so the corner of both
 				// growths is filled too.
-				for (int row = 0; row <= Math.Max(LastLoad.Y, newY); row++) {
+				for (int row = 0; row < Math.Max(LastLoad.Y, newY); row++) {
 					var position = new Point(column, row);
 					var block = Board[position];
 					if (block != null) {

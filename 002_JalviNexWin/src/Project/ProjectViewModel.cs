@@ -129,7 +129,7 @@ namespace JalviNex.Win.Project
 
             // The current marker is hidden before stopping, while the current location still
             // points to a board; AfterStepActions is then given no error.
-            ActivateBoard(Runner.CurrentLocation.Board).Display.HideCurrent();
+            ActivateBoard(Runner.CurrentLocation.Board)?.Display.HideCurrent();
             await Runner.Stop();
             AfterStepActions(null);
         }
@@ -324,7 +324,7 @@ namespace JalviNex.Win.Project
                     // Remembered so that RemoveError can clear the mark before the next start,
                     // step or run.
                     PreviousError = status.Location.Board;
-                    ActivateBoard(status.Location.Board).Display.MarkAsError(status.Location.Position);
+                    ActivateBoard(status.Location.Board)?.Display.MarkAsError(status.Location.Position);
                 }
             }
 
@@ -333,13 +333,13 @@ namespace JalviNex.Win.Project
             // mark is drawn last.
             if (Runner.PreviousLocation != Location.Invalid)
             {
-                ActivateBoard(Runner.PreviousLocation.Board).Display.HideCurrent();
+                ActivateBoard(Runner.PreviousLocation.Board)?.Display.HideCurrent();
             }
 
             // A stopped runner has no current location to show.
             if (Runner.State != RunnerState.Stopped)
             {
-                ActivateBoard(Runner.CurrentLocation.Board).Display.MarkAsCurrent(Runner.CurrentLocation.Position);
+                ActivateBoard(Runner.CurrentLocation.Board)?.Display.MarkAsCurrent(Runner.CurrentLocation.Position);
             }
         }
 
@@ -357,9 +357,11 @@ namespace JalviNex.Win.Project
 
         private BoardViewModel ActivateBoard(Board board)
         {
-            // Throws if the board has no view model; every board of the project gets one in the
-            // constructor or in OnBoardsChanged.
-            BoardViewModel boardVM = BoardToVM[board];
+            // Every board of the project gets a view model in the constructor or in
+            // OnBoardsChanged; a removed board, where the runner may still stand, has none.
+            BoardViewModel boardVM = null;
+            if (!BoardToVM.TryGetValue(board, out boardVM))
+                return null;
 
             // The change of the active item is not forced to close the previously active board, so
             // its view model stays in Items.
@@ -386,9 +388,9 @@ namespace JalviNex.Win.Project
                     .ToArray();
 
             Logger.Info("The toolbox with {0} items created.", toolbox.Length);
-            // The check compares the number of categories with the number of available blocks.
-            if (toolbox.Length != Project.BlockFactory.AvailableBlocks.Length)
-                Logger.Warn("{0} items don't have corresponding views!", Project.BlockFactory.AvailableBlocks.Length - toolbox.Length);
+            // The check compares the number of items in all categories with the number of available blocks.
+            if (toolbox.Sum(c => c.Item2.Length) != Project.BlockFactory.AvailableBlocks.Length)
+                Logger.Warn("{0} items don't have corresponding views!", Project.BlockFactory.AvailableBlocks.Length - toolbox.Sum(c => c.Item2.Length));
             return toolbox;
         }
 
@@ -403,9 +405,12 @@ namespace JalviNex.Win.Project
             // Setting through the property also marks every board as changed.
             IsChanged = true;
 
-            // A removed board loses its tab but keeps its entry in the board map.
+            // A removed board loses its tab and its entry in the board map.
             if (e.Removed)
+            {
                 Items.Remove(BoardToVM[e.Board]);
+                BoardToVM.Remove(e.Board);
+            }
             else
                 CreateBoardVM(e.Board);
         }

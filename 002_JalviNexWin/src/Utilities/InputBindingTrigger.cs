@@ -74,12 +74,12 @@ namespace JalviNex.Win.Utilities
 		private FrameworkElement FindParentWindow()
 		{
 			FrameworkElement fe = AssociatedObject;
-			// Walks logical parents until it reaches a Window; the loop does not stop at a null
-			// parent.
-			while (!(fe is Window)) {
+			// Walks logical parents until it reaches a Window; where the chain ends without one,
+			// the binding stays on the associated object.
+			while (fe != null && !(fe is Window)) {
 				fe = fe.Parent as FrameworkElement;
 			}
-			return fe;
+			return fe ?? AssociatedObject;
 		}
 	}
 }
