@@ -389,8 +389,9 @@ namespace JalviNex.Win.Project
 
             Logger.Info("The toolbox with {0} items created.", toolbox.Length);
             // The check compares the number of items in all categories with the number of available blocks.
-            if (toolbox.Sum(c => c.Item2.Length) != Project.BlockFactory.AvailableBlocks.Length)
-                Logger.Warn("{0} items don't have corresponding views!", Project.BlockFactory.AvailableBlocks.Length - toolbox.Sum(c => c.Item2.Length));
+            var items = toolbox.Sum(c => c.Item2.Length);
+            if (items != Project.BlockFactory.AvailableBlocks.Length)
+                Logger.Warn("{0} items don't have corresponding views!", Project.BlockFactory.AvailableBlocks.Length - items);
             return toolbox;
         }
 
