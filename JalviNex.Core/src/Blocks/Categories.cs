@@ -9,23 +9,24 @@ namespace JalviNex.Core.Blocks
     {
         /// <summary>
         /// 'Christening' category for blocks without an explicit declared category in
-        /// <see cref="BlockInformationAttribute" />.
+        /// <see cref="CategoryAttribute" />.
         /// </summary>
         public const String Uncategorized = "Uncategorized";
 
         /// <summary>
-        /// 'Base' category for - you guessed it - basic blocks: "Start" and "Finish".
+        /// 'Basic' category for the math blocks: "Add", "Negate", "Increment" and the others.
         /// </summary>
         public const String Basic = "Basic";
 
         /// <summary>
-        /// Category blocks redirecting the control flow: "Arrows", "If" and "While".
+        /// Category of blocks redirecting the control flow: the straight ways, the turns, the combined
+        /// ways and "Cross".
         /// </summary>
         public const String Ways = "Ways";
 
         /// <summary>
-        /// Blocks which take no parameters and follow a simple and predictable 
-        /// paths: "Assign", "Comment" and other basic actions.
+        /// 'Base' category for the blocks every program is made of: "Start", "Finish", "Condition",
+        /// "Script" and the function blocks.
         /// </summary>
         public const String Fundamental = "Base";
     }

@@ -26,7 +26,7 @@ namespace JalviNex.Core.Blocks
             if (categoryAttribute != null)
                 return categoryAttribute.Category;
 
-            return "Uncategorized";
+            return Categories.Uncategorized;
         }
     }
 }

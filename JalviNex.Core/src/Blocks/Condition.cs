@@ -3,7 +3,7 @@ using FLib;
 
 namespace JalviNex.Core.Blocks
 {
-    [Category("Base")]
+    [Category(Categories.Fundamental)]
     public sealed class Condition : BaseBlock
     {
         public string Expression { get; set; }

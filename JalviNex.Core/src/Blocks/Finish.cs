@@ -1,6 +1,6 @@
 namespace JalviNex.Core.Blocks
 {
-    [Category("Base")]
+    [Category(Categories.Fundamental)]
     public sealed class Finish : BaseBlock
     {
         public override bool CanEnterFrom(Point previousPosition) =>

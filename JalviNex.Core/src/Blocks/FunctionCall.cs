@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace JalviNex.Core.Blocks
 {
-    [Category("Base")]
+    [Category(Categories.Fundamental)]
     public sealed class FunctionCall : BaseBlock
     {
         private string _Name = string.Empty;

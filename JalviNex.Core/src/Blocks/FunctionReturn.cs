@@ -4,7 +4,7 @@ using System;
 
 namespace JalviNex.Core.Blocks
 {
-    [Category("Base")]
+    [Category(Categories.Fundamental)]
     public sealed class FunctionReturn : BaseBlock
     {
         private string _ReturnExpression = string.Empty;

@@ -3,7 +3,7 @@ using FLib;
 
 namespace JalviNex.Core.Blocks
 {
-    [Category("Base")]
+    [Category(Categories.Fundamental)]
     public sealed class Script : BaseBlock
     {
         public string Code { get; set; }

@@ -9,7 +9,7 @@ namespace JalviNex.Core.Blocks.Basic
     /// Shared logic for blocks that combine two evaluated expressions and store the result in a
     /// variable, then continue downward.
     /// </summary>
-    [Category("Basic")]
+    [Category(Categories.Basic)]
     [BlockConditions(Engines = new[] { typeof(SimpleScriptingEngine) })]
     public abstract class BaseBinaryMathBlock : BaseBlock
     {

@@ -9,7 +9,7 @@ namespace JalviNex.Core.Blocks.Basic
     /// Shared logic for blocks that transform one evaluated expression into a variable, then
     /// continue downward.
     /// </summary>
-    [Category("Basic")]
+    [Category(Categories.Basic)]
     [BlockConditions(Engines = new[] { typeof(SimpleScriptingEngine) })]
     public abstract class BaseUnaryMathBlock : BaseBlock
     {

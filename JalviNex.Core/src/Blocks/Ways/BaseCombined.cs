@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace JalviNex.Core.Blocks.Ways
 {
-    [Category("Ways")]
+    [Category(Categories.Ways)]
     public abstract class BaseCombined : BaseBlock
     {
         /// <summary>

@@ -1,6 +1,6 @@
 namespace JalviNex.Core.Blocks.Ways
 {
-    [Category("Ways")]
+    [Category(Categories.Ways)]
     public sealed class Cross : BaseBlock
     {
         /// <summary>

@@ -1,6 +1,6 @@
 namespace JalviNex.Core.Blocks.Ways
 {
-    [Category("Ways")]
+    [Category(Categories.Ways)]
     public sealed class Vertical : BaseBlock
     {
         /// <summary>
@@ -22,7 +22,7 @@ namespace JalviNex.Core.Blocks.Ways
         }
     }
 
-    [Category("Ways")]
+    [Category(Categories.Ways)]
     public sealed class Horizontal : BaseBlock
     {
         /// <summary>

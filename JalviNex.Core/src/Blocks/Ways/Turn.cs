@@ -3,7 +3,7 @@ namespace JalviNex.Core.Blocks.Ways
     /// <summary>
     /// A two-way bend. Coming in through one entrance leaves through the other.
     /// </summary>
-    [Category("Ways")]
+    [Category(Categories.Ways)]
     public abstract class BaseTurn : BaseBlock
     {
         protected Point FirstEntrance;
