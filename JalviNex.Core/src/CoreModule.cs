@@ -40,7 +40,7 @@ namespace JalviNex.Core
                 // concrete type, which gives one binding per type.
                 this.Bind<IRunner>()
                     .To(runner)
-                    .WhenParameterEquals("Runner", runner)
+                    .WhenParameterEquals(Consts.RunnerTypeParameterName, runner)
                     .InNamedScope(ProjectScope);
             }
 
@@ -48,7 +48,7 @@ namespace JalviNex.Core
             {
                 this.Bind<IScriptingEngine>()
                     .To(engine)
-                    .WhenParameterEquals("Scripting", engine)
+                    .WhenParameterEquals(Consts.ScriptingEngineParameterName, engine)
                     .InNamedScope(ProjectScope);
             }
 
