@@ -7,7 +7,7 @@ namespace JalviNex.Core
   /// <summary>
   /// Shows the type name, or "null" when no value is set, in the debugger.
   /// </summary>
-  [DebuggerDisplay( "[{Value.Value != null ? Value.Type.Name : \"null\",nq}]{Name,nq} = {Value.Value}{ReadOnly ? \" (ReadOnly)\" : \"\",nq}" )]
+  [DebuggerDisplay( "[{Value.Value != null ? Value.ValueType.Name : \"null\",nq}]{Name,nq} = {Value.Value}{ReadOnly ? \" (ReadOnly)\" : \"\",nq}" )]
 	public abstract class Variable
 	{
 		/// <summary>

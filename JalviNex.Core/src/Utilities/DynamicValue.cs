@@ -10,7 +10,7 @@ namespace JalviNex.Core.Utilities
     /// <summary>
     /// Represents a (semi-)dynamic value.
     /// </summary>
-    [System.Diagnostics.DebuggerDisplay("[{Type != null ? Type.Name : \"null\",nq}]{Value}")]
+    [System.Diagnostics.DebuggerDisplay("[{ValueType != null ? ValueType.Name : \"null\",nq}]{Value}")]
     public sealed class DynamicValue : DynamicObject
     {
         private Object _Value;
