@@ -12,18 +12,18 @@ namespace JalviNex.Core.Blocks.Ways
         public override bool CanEnterFrom(Point previousPosition)
         {
             // This is the neighbour's offset from this block, e.g. (0,-1) is the cell above.
-            var absPos = previousPosition - Location.Position;
+            var offset = previousPosition - Location.Position;
 
-            return absPos == FirstEntrance || absPos == SecondEntrance;
+            return offset == FirstEntrance || offset == SecondEntrance;
         }
 
         public override LogicState Run(Point previousPosition)
         {
-            var absPos = previousPosition - Location.Position;
+            var offset = previousPosition - Location.Position;
 
             // Any offset that is not FirstEntrance exits via FirstEntrance. CanEnterFrom is relied
             // on to filter other offsets first.
-            return new LogicState(Location + (absPos == FirstEntrance ? SecondEntrance : FirstEntrance), LogicAction.MoveNext);
+            return new LogicState(Location + (offset == FirstEntrance ? SecondEntrance : FirstEntrance), LogicAction.MoveNext);
         }
     }
 
