@@ -49,7 +49,7 @@ namespace JalviNex.Core.Scripting
     public static long GetTime()
     {
       // Whole seconds since the Unix epoch in UTC, truncated toward zero.
-      return (long)(DateTime.UtcNow - new DateTime( 1970, 1, 1 )).TotalSeconds;
+      return (long)(DateTime.UtcNow - DateTime.UnixEpoch).TotalSeconds;
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ namespace JalviNex.Core.Scripting
     /// </summary>
     public static string FormatDate( long time )
     {
-      var date = new DateTime( 1970, 1, 1, 0, 0, 0, DateTimeKind.Utc ) + TimeSpan.FromSeconds( time );
+      var date = DateTime.UnixEpoch + TimeSpan.FromSeconds( time );
       return date.ToLocalTime().ToString();
     }
 
