@@ -57,13 +57,13 @@ namespace JalviNex.ScriptingEngines.CLike
                 throw new ScriptException(Messages.CLike_VariableIsNotArray.FormatWith(variable.Name));
             }
 
-            DynamicValue index_value = this.Index.Evaluate();
+            DynamicValue indexValue = this.Index.Evaluate();
 
 
 
-            if (!index_value.TryGetAs<int>(out index) || index < 0)
+            if (!indexValue.TryGetAs<int>(out index) || index < 0)
             {
-                throw new ScriptException(Messages.CLike_NotValidIndex.FormatWith(index_value.Value));
+                throw new ScriptException(Messages.CLike_NotValidIndex.FormatWith(indexValue.Value));
             }
 
             array = (List<DynamicValue>)variable.Value.Value;
