@@ -12,7 +12,7 @@ namespace JalviNex.Win.Shell
 {
     public partial class DialogManager : IDialogManager
     {
-        private static readonly ILogger Logger = LogManagerFactory.DefaultLogManager.GetLogger("Win.MenuManager");
+        private static readonly ILogger Logger = LogManagerFactory.DefaultLogManager.GetLogger("Win.DialogManager");
 
         private readonly IResolutionRoot ResolutionRoot;
 
