@@ -103,7 +103,7 @@ namespace JalviNex.Win.Project
         /// </summary>
         public bool DisplayWaitIcon
         {
-            get { return !CanStart && !CanStart && !CanRun && !CanStep && !CanPause; }
+            get { return !CanStart && !CanStop && !CanRun && !CanStep && !CanPause; }
         }
 
         /// <summary>
