@@ -16,14 +16,14 @@ namespace JalviNex.Win.Dialogs.Configs
     {
         public void Prepare(Core.IBlock block)
         {
-            var fb = (Script)block;
-            CodeInput.Text = fb.Code;
+            var script = (Script)block;
+            CodeInput.Text = script.Code;
         }
 
         public void Save(Core.IBlock block)
         {
-            var fb = (Script)block;
-            fb.Code = CodeInput.Text;
+            var script = (Script)block;
+            script.Code = CodeInput.Text;
         }
 
         /// <summary>

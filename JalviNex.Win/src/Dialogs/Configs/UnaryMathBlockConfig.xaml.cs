@@ -22,16 +22,16 @@ namespace JalviNex.Win.Dialogs.Configs
 
         public void Prepare(Core.IBlock block)
         {
-            var fb = (BaseUnaryMathBlock)block;
-            ExpressionInput.Text = fb.Expression;
-            StoreVariableInput.Text = fb.StoreVariable;
+            var unaryMath = (BaseUnaryMathBlock)block;
+            ExpressionInput.Text = unaryMath.Expression;
+            StoreVariableInput.Text = unaryMath.StoreVariable;
         }
 
         public void Save(Core.IBlock block)
         {
-            var fb = (BaseUnaryMathBlock) block;
-            fb.Expression = Expression;
-            fb.StoreVariable = StoreVariable;
+            var unaryMath = (BaseUnaryMathBlock) block;
+            unaryMath.Expression = Expression;
+            unaryMath.StoreVariable = StoreVariable;
         }
 
         private void SetYes(object sender, RoutedEventArgs e)
