@@ -14,7 +14,7 @@ using MahApps.Metro.Controls;
 namespace JalviNex.Win.Dialogs
 {
     /// <summary>
-    /// A dialog for gettings paths from user.
+    /// A dialog for getting one line of text from the user.
     /// </summary>
     public partial class InputDialog : BaseDialog
     {

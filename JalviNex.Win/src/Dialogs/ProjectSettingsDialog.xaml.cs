@@ -16,7 +16,7 @@ using System.Linq;
 namespace JalviNex.Win.Dialogs
 {
     /// <summary>
-    /// A dialog for gettings paths from user.
+    /// A dialog for the name, runner and scripting engine of a new project.
     /// </summary>
     public partial class ProjectSettingsDialog : BaseDialog
     {

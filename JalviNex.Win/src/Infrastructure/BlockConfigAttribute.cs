@@ -20,7 +20,7 @@ namespace JalviNex.Win.Infrastructure
         private readonly Type[] _BlockTypes;
 
         /// <summary>
-        /// Gets the block types inside this script and its dependencies.
+        /// Gets the block types the config edits.
         /// </summary>
         public Type[] BlockTypes => _BlockTypes;
 
@@ -30,7 +30,7 @@ namespace JalviNex.Win.Infrastructure
         /// <param name="blockTypes">See <see cref="BlockTypes"/>.</param>
         public BlockConfigAttribute(params Type[] blockTypes)
         {
-            // The array is stored as passed, so BlocksTypes returns that same array to every
+            // The array is stored as passed, so BlockTypes returns that same array to every
             // caller.
             _BlockTypes = blockTypes;
         }
